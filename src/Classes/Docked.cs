@@ -1,0 +1,9 @@
+namespace BrateTro.WinRoboCopy.Classes
+{
+    public enum Docked
+    {
+        Not,
+        Right,
+        Left
+    }
+}

@@ -1,0 +1,8 @@
+namespace BrateTro.WinRoboCopy.Classes
+{
+    public enum ViewType
+    {
+        Minimal,
+        Expanded
+    }
+}
