@@ -1,0 +1,6 @@
+namespace BrateTro.WinRoboCopy.Classes
+{
+    public class CurrentVersionAjaxResult : AjaxResult
+    {
+    }
+}
