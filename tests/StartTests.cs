@@ -1,0 +1,66 @@
+using System.IO;
+using System.Linq;
+using System.Reflection;
+using System.Windows.Forms;
+using BrateTro.WinRoboCopy;
+using BrateTro.WinRoboCopy.Classes;
+using Microsoft.Win32;
+using Xunit;
+
+namespace WinRoboCopy.Tests
+{
+    public class StartTests : WindowTest
+    {
+        [Fact]
+        public void DecliningTheLicenceEndsTheProgramAndAcceptingItOpensTheMainWindow()
+        {
+            File.Delete(BrateTro.WinRoboCopy.App.Files.RoboJobsXml);
+            Registry.CurrentUser.DeleteSubKeyTree(@"SOFTWARE\" + Application.ProductName, false);
+            var main = typeof(WinRoboCopyForm).Assembly.EntryPoint;
+            var ticksOpen = 0;
+
+            var timer = new Timer { Interval = 50 };
+            timer.Tick += (s, e) =>
+            {
+                var license = Application.OpenForms.OfType<License>().FirstOrDefault(f => f.Visible);
+                if (license != null)
+                {
+                    Ui.Get<Button>(license, "declineButton").PerformClick();
+                }
+                var form = Application.OpenForms.OfType<WinRoboCopyForm>().FirstOrDefault(f => f.Visible);
+                if (form != null && ++ticksOpen == 60)
+                {
+                    form.Close();
+                }
+            };
+            timer.Start();
+            main.Invoke(null, null);
+            timer.Dispose();
+            Assert.True(ticksOpen < 60, "the main window stayed open");
+            Assert.False(RegistrySettings.LicenseAccepted);
+
+            string[] listed = null;
+            timer = new Timer { Interval = 50 };
+            timer.Tick += (s, e) =>
+            {
+                var license = Application.OpenForms.OfType<License>().FirstOrDefault(f => f.Visible);
+                if (license != null)
+                {
+                    Ui.Get<Button>(license, "acceptButton").PerformClick();
+                }
+                var form = Application.OpenForms.OfType<WinRoboCopyForm>().FirstOrDefault(f => f.Visible);
+                if (form != null && license == null)
+                {
+                    listed = form.NameComboBox.Items.Cast<RoboJob>().Select(j => j.Name).ToArray();
+                    form.Close();
+                }
+            };
+            File.WriteAllText(BrateTro.WinRoboCopy.App.Files.RoboJobsXml, "<?xml version=\"1.0\"?><ArrayOfRoboJob><RoboJob><Name>Backup</Name><Other></Other></RoboJob></ArrayOfRoboJob>");
+            timer.Start();
+            main.Invoke(null, null);
+            timer.Dispose();
+            Assert.True(RegistrySettings.LicenseAccepted);
+            Assert.Equal(new[] { "Backup" }, listed);
+        }
+    }
+}
