@@ -14,8 +14,19 @@ namespace WinRoboCopy.Tests
         [Fact]
         public void DecliningTheLicenceEndsTheProgramAndAcceptingItOpensTheMainWindow()
         {
+            // a first start: no windows of earlier tests (their hidden Scripts windows refuse to close), no settings, no jobs
+            foreach (var form in Application.OpenForms.Cast<Form>().ToList())
+            {
+                form.Dispose();
+            }
             File.Delete(BrateTro.WinRoboCopy.App.Files.RoboJobsXml);
-            Registry.CurrentUser.DeleteSubKeyTree(@"SOFTWARE\" + Application.ProductName, false);
+            using (var settings = Registry.CurrentUser.CreateSubKey(@"SOFTWARE\WinRoboCopy"))
+            {
+                foreach (var name in settings.GetValueNames())
+                {
+                    settings.DeleteValue(name);
+                }
+            }
             var main = typeof(WinRoboCopyForm).Assembly.EntryPoint;
             var ticksOpen = 0;
 
