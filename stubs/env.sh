@@ -11,6 +11,5 @@ trap 'kill $service' EXIT
 export http_proxy="http://127.0.0.1:$port"
 export PATH="$stubs/bin:$stubs/robocopy/bin:$PATH"
 export LD_PRELOAD="$stubs/cmd/libcmd.so"
-export MONO_IOMAP=all
 sleep 1
 "$@"
