@@ -204,7 +204,7 @@ namespace BrateTro.WinRoboCopy {
 		/// InitSize's own resize are never saved.
 		/// </summary>
 		private void ScriptsFormResize(object sender, EventArgs e) {
-			if (_initializingSize || WindowState != FormWindowState.Normal) {
+			if (_initializingSize || !Created || WindowState != FormWindowState.Normal) {
 				return;
 			}
 			RegistrySettings.ScriptFormHeight = Height;

@@ -1,6 +1,6 @@
 #!/bin/sh
 # Runs a command with the stand-ins of Windows in place: robocopy.exe and xdg-open on PATH, the cmd
-# library preloaded, and the feature service stand-in running on 127.0.0.1 as the http proxy.
+# and browser libraries preloaded, and the feature service stand-in running on 127.0.0.1 as the http proxy.
 stubs="$(cd "$(dirname "$0")" && pwd)"
 port=${FEATURE_SERVICE_PORT:-8642}
 export FEATURE_SERVICE_RECORD="${FEATURE_SERVICE_RECORD:-$(mktemp)}"
@@ -10,6 +10,6 @@ service=$!
 trap 'kill $service' EXIT
 export http_proxy="http://127.0.0.1:$port"
 export PATH="$stubs/bin:$stubs/robocopy/bin:$PATH"
-export LD_PRELOAD="$stubs/cmd/libcmd.so"
+export LD_PRELOAD="$stubs/cmd/libcmd.so $stubs/browser/libbrowser.so"
 sleep 1
 "$@"
