@@ -7,7 +7,7 @@ export FEATURE_SERVICE_RECORD="${FEATURE_SERVICE_RECORD:-$(mktemp)}"
 export XDG_OPEN_RECORD="${XDG_OPEN_RECORD:-$(mktemp)}"
 python3 "$stubs/featureservice.py" "$port" "$FEATURE_SERVICE_RECORD" &
 service=$!
-trap 'kill $service' EXIT
+trap 'kill $service' EXIT INT TERM
 export http_proxy="http://127.0.0.1:$port"
 export PATH="$stubs/bin:$stubs/robocopy/bin:$PATH"
 export LD_PRELOAD="$stubs/cmd/libcmd.so $stubs/browser/libbrowser.so"

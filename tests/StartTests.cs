@@ -73,5 +73,16 @@ namespace WinRoboCopy.Tests
             Assert.True(RegistrySettings.LicenseAccepted);
             Assert.Equal(new[] { "Backup" }, listed);
         }
+
+        [Fact]
+        public void TheOptionsShowTheirTooltipsInRobocopysLanguage()
+        {
+            var form = Ui.OpenMainWindow();
+            var toolTip = Ui.Get<ToolTip>(form, "toolTip");
+            Assert.Equal("Copy subdirectories, but not empty ones.", toolTip.GetToolTip(Ui.Get<CheckBox>(form, "sCheckBox")));
+            Assert.Equal("Wait time between retries, in seconds.", toolTip.GetToolTip(Ui.Get<NumericUpDown>(form, "wNumericUpDown")));
+            Assert.Equal("English", Ui.Get<ToolStripStatusLabel>(form, "languageToolStripStatusLabel").Text);
+            form.Close();
+        }
     }
 }

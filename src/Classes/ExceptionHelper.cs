@@ -18,7 +18,7 @@ namespace BrateTro.WinRoboCopy.Classes
 
         public static string GetExceptionDescription(string description, Exception exception)
         {
-            var sb = new StringBuilder(description.TerminateLine());
+            var sb = new StringBuilder(string.IsNullOrEmpty(description) ? string.Empty : description.TerminateLine());
             for (var ex = exception; ex != null; ex = ex.InnerException)
             {
                 sb.AppendFormat("Type = {0}\r\n", ex.GetType());
