@@ -494,7 +494,6 @@ namespace BrateTro.WinRoboCopy {
 			Place(nameLabel, "nameLabel", "RoboJob", 12, 15, 60, 13, 0);
 			Place(NameComboBox, "NameComboBox", "", 78, 12, 520, 21, 1);
 			NameComboBox.Anchor = AnchorStyles.Top | AnchorStyles.Left | AnchorStyles.Right;
-			NameComboBox.Sorted = true;
 			NameComboBox.SelectedIndexChanged += NameComboBoxSelectedIndexChanged;
 			Place(saveButton, "saveButton", "Save", 604, 11, 75, 23, 2);
 			saveButton.Anchor = AnchorStyles.Top | AnchorStyles.Right;
