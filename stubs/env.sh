@@ -9,7 +9,7 @@ python3 "$stubs/featureservice.py" "$port" "$FEATURE_SERVICE_RECORD" &
 service=$!
 trap 'kill $service' EXIT INT TERM
 export http_proxy="http://127.0.0.1:$port"
-export PATH="$stubs/bin:$stubs/robocopy/bin:$PATH"
+export PATH="$stubs/browser:$stubs/robocopy/bin:$PATH"
 export LD_PRELOAD="$stubs/cmd/libcmd.so $stubs/browser/libbrowser.so"
 sleep 1
 "$@"
