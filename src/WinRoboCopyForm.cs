@@ -429,7 +429,7 @@ namespace BrateTro.WinRoboCopy {
 
 		private void InitializeComponent() {
 			components = new Container();
-			toolTip = new ToolTip(components);
+			toolTip = new ToolTip(components) { ShowAlways = true };
 			nameLabel = new Label();
 			NameComboBox = new ComboBox();
 			saveButton = new Button();

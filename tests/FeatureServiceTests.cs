@@ -93,13 +93,17 @@ namespace WinRoboCopy.Tests
                 var report = Application.OpenForms.OfType<ExceptionReportingForm>().FirstOrDefault(f => f.Visible);
                 if (report != null)
                 {
-                    var proxy = WebRequest.DefaultWebProxy;
-                    WebRequest.DefaultWebProxy = new WebProxy("http://127.0.0.1:9");
-                    Ui.Get<Button>(report, "sendButton").PerformClick();
-                    results.Add(Ui.Get<Label>(report, "sendResultLabel").Text);
-                    WebRequest.DefaultWebProxy = proxy;
-                    Ui.Get<Button>(report, "sendButton").PerformClick();
-                    results.Add(Ui.Get<Label>(report, "sendResultLabel").Text);
+                    // Main, run by earlier tests too, has added its handler once a run: the report comes once for each
+                    if (results.Count == 1)
+                    {
+                        var proxy = WebRequest.DefaultWebProxy;
+                        WebRequest.DefaultWebProxy = new WebProxy("http://127.0.0.1:9");
+                        Ui.Get<Button>(report, "sendButton").PerformClick();
+                        results.Add(Ui.Get<Label>(report, "sendResultLabel").Text);
+                        WebRequest.DefaultWebProxy = proxy;
+                        Ui.Get<Button>(report, "sendButton").PerformClick();
+                        results.Add(Ui.Get<Label>(report, "sendResultLabel").Text);
+                    }
                     Ui.Get<Button>(report, "closeButton").PerformClick();
                 }
                 else if (main != null && results.Count == 0 && !Application.OpenForms.OfType<License>().Any())

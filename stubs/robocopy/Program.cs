@@ -291,7 +291,8 @@ static class Program
         else
         {
             var difference = (sourceInfo.LastWriteTimeUtc - destInfo.LastWriteTimeUtc).TotalSeconds;
-            var granularity = On("FFT") ? 2 : 0;
+            // Mono sets a copy's time to the second only, so times within a second count as the same
+            var granularity = On("FFT") ? 2 : 1;
             if (difference > granularity)
             {
                 fileClass = On("XN") ? null : "Newer";
