@@ -123,6 +123,10 @@ namespace BrateTro.WinRoboCopy {
 			get { return new[] { sCheckBox, eCheckBox, vCheckBox, zCheckBox, lCheckBox, xCheckBox, xcCheckBox, xnCheckBox, xoCheckBox, xxCheckBox, xlCheckBox, isCheckBox, itCheckBox, fftCheckBox }; }
 		}
 
+		private TextBox[] ProgressTextBoxes {
+			get { return new[] { CurrentDirectoryTextBox, DirectoryFileCountTextBox, DirectoryPercentTextBox, CurrentFileTextBox, FileSizeTextBox, PercentTextBox }; }
+		}
+
 		public RoboJob CreateRoboJobFromForm() {
 			return new RoboJob {
 				Name = NameComboBox.Text.Trim(),
@@ -208,7 +212,7 @@ namespace BrateTro.WinRoboCopy {
 				Invoker.SafeInvoke(this, new Action(ClearDirAndFileProgress));
 				return;
 			}
-			foreach (var textBox in new[] { CurrentDirectoryTextBox, DirectoryFileCountTextBox, DirectoryPercentTextBox, CurrentFileTextBox, FileSizeTextBox, PercentTextBox }) {
+			foreach (var textBox in ProgressTextBoxes) {
 				textBox.Text = string.Empty;
 			}
 			DirectoryProgressBar.Value = 0;
@@ -376,17 +380,13 @@ namespace BrateTro.WinRoboCopy {
 			UpdateCommand();
 		}
 
-		private void FromTextBoxDragEnter(object sender, DragEventArgs e) {
+		private void PathTextBoxDragEnter(object sender, DragEventArgs e) {
 			DragDropHelper.PathDragEnter(e);
 		}
 
 		private void FromTextBoxDragDrop(object sender, DragEventArgs e) {
 			FeatureService.FeatureUsed(FeatureService.FeatureDragDropFiles);
 			DragDropHelper.PathDragDrop(this, e, FromTextBox, FilesTextBox);
-		}
-
-		private void ToTextBoxDragEnter(object sender, DragEventArgs e) {
-			DragDropHelper.PathDragEnter(e);
 		}
 
 		private void ToTextBoxDragDrop(object sender, DragEventArgs e) {
@@ -518,10 +518,10 @@ namespace BrateTro.WinRoboCopy {
 			xdTextBox.TextChanged += CommandFieldChanged;
 			OtherTextBox.TextChanged += CommandFieldChanged;
 			FromTextBox.AllowDrop = true;
-			FromTextBox.DragEnter += FromTextBoxDragEnter;
+			FromTextBox.DragEnter += PathTextBoxDragEnter;
 			FromTextBox.DragDrop += FromTextBoxDragDrop;
 			ToTextBox.AllowDrop = true;
-			ToTextBox.DragEnter += ToTextBoxDragEnter;
+			ToTextBox.DragEnter += PathTextBoxDragEnter;
 			ToTextBox.DragDrop += ToTextBoxDragDrop;
 			FilesTextBox.AllowDrop = true;
 			FilesTextBox.DragEnter += FileTextBoxDragEnter;
@@ -596,7 +596,7 @@ namespace BrateTro.WinRoboCopy {
 			Place(FileSizeTextBox, "FileSizeTextBox", "", 446, y, 80, 20, tabIndex++);
 			Place(FileProgressBar, "FileProgressBar", "", 532, y, 150, 20, tabIndex++);
 			Place(PercentTextBox, "PercentTextBox", "", 688, y, 72, 20, tabIndex++);
-			foreach (var textBox in new[] { CurrentDirectoryTextBox, DirectoryFileCountTextBox, DirectoryPercentTextBox, CurrentFileTextBox, FileSizeTextBox, PercentTextBox }) {
+			foreach (var textBox in ProgressTextBoxes) {
 				textBox.ReadOnly = true;
 			}
 			y += 30;
