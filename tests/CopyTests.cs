@@ -117,13 +117,19 @@ namespace WinRoboCopy.Tests
         {
             Directory.CreateDirectory(Path.Combine(_to, "a.txt"));
             _form.OtherTextBox.Text = "/R:60 /W:1";
-            var stop = Ui.Get<Button>(_form, "stopButton");
-            Ui.Click(_form, "roboCopyButton");
-            Ui.WaitFor(() => stop.Enabled);
-            Ui.WaitFor(() => Output.Contains("Waiting 1 seconds"));
-            Ui.Click(_form, "stopButton");
-            Ui.WaitFor(() => !stop.Enabled);
-            Ui.Pump(100);
+            // Stop is clicked as the retry shows, while the copy thread waits for the window to take its output.
+            var stopped = false;
+            EventHandler stopWhileWaiting = (s, e) =>
+            {
+                if (!stopped && Output.Contains("Waiting 1 seconds"))
+                {
+                    stopped = true;
+                    Ui.Get<Button>(_form, "stopButton").PerformClick();
+                }
+            };
+            _form.OutputTextBox.TextChanged += stopWhileWaiting;
+            Ui.RoboCopy(_form);
+            _form.OutputTextBox.TextChanged -= stopWhileWaiting;
             Assert.Matches(@"\d{4}/\d\d/\d\d \d\d:\d\d:\d\d ERROR \d+ \(0x[0-9A-F]{8}\) Copying File", Output);
             Assert.Contains("Canceled", Output);
         }

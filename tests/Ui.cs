@@ -134,13 +134,16 @@ namespace WinRoboCopy.Tests
         public static void RoboCopy(WinRoboCopyForm form, params string[] answers)
         {
             var stop = Get<Button>(form, "stopButton");
+            var started = false;
+            EventHandler changed = (s, e) => started |= stop.Enabled;
+            stop.EnabledChanged += changed;
             Answering(() =>
             {
                 Get<Button>(form, "roboCopyButton").PerformClick();
-                WaitFor(() => stop.Enabled);
-                WaitFor(() => !stop.Enabled);
+                WaitFor(() => started && !stop.Enabled);
                 Pump(100);
             }, answers);
+            stop.EnabledChanged -= changed;
         }
     }
 }

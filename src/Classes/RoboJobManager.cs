@@ -284,7 +284,7 @@ namespace BrateTro.WinRoboCopy.Classes
                     _copyProcess.Start();
                     t1.Start();
 
-                    while (!Utility.SafeEndOfStream(_copyProcess.StandardOutput) && !_winRoboCopyForm.FormIsClosing)
+                    while (t1.IsAlive && !_winRoboCopyForm.FormIsClosing)
                     {
                         Thread.Sleep(500); // allows CPU to process other things
                         _outputManager.SetWindowTitle(simpleTimer);
@@ -398,13 +398,6 @@ namespace BrateTro.WinRoboCopy.Classes
                 t1.Start();
                 t2.Start();
 
-
-                while (!(Utility.SafeEndOfStream(_copyProcess.StandardOutput) && Utility.SafeEndOfStream(_copyProcess.StandardError)) && !_winRoboCopyForm.FormIsClosing)
-                {
-                    Thread.Sleep(500); // allows CPU to process other things
-                    _outputManager.SetWindowTitle(simpleTimer);
-                    _outputManager.OutputFromTextManager();
-                }
 
                 while ((t1.IsAlive || t2.IsAlive) && !_winRoboCopyForm.FormIsClosing)
                 {
