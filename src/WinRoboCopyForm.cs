@@ -343,6 +343,7 @@ namespace BrateTro.WinRoboCopy {
 		}
 
 		private void RoboCopyButtonClick(object sender, EventArgs e) {
+			RegistrySettings.LastRoboJob = NameComboBox.Text.Trim();
 			_roboJobManager.RoboCopy();
 		}
 

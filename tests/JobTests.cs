@@ -44,6 +44,27 @@ namespace WinRoboCopy.Tests
         }
 
         [Fact]
+        public void SavingUnderTheTypedNameOfAJobThatIsNotSelectedStoresItsNewFields()
+        {
+            var form = Ui.OpenMainWindow();
+            Fill(form, "Photos");
+            Ui.Click(form, "saveButton");
+            Fill(form, "Docs");
+            Ui.Click(form, "saveButton");
+            Ui.Click(form, "deleteButton", "Yes");
+            // typed into the box's edit field, as a user does: setting the box's Text would choose the item
+            Ui.Get<TextBox>(form.NameComboBox, "textbox_ctrl").Text = "Photos";
+            form.FromTextBox.Text = "/tmp/new from";
+            Ui.Click(form, "saveButton");
+            form.Close();
+
+            form = Ui.OpenMainWindow();
+            Assert.Equal("Photos", form.NameComboBox.Text);
+            Assert.Equal("/tmp/new from", form.FromTextBox.Text);
+            form.Close();
+        }
+
+        [Fact]
         public void TheCommandFollowsTheFields()
         {
             var form = Ui.OpenMainWindow();

@@ -75,6 +75,19 @@ namespace WinRoboCopy.Tests
         }
 
         [Fact]
+        public void RoboCopyOnANewNameRunsThatJobsOwnScriptsAndKeepsItShown()
+        {
+            Scripts("", "echo post-first");
+            Ui.Click(_form, "saveButton");
+            _form.NameComboBox.Text = "Music";
+            Scripts("echo music-pre", "");
+            Ui.RoboCopy(_form);
+            Assert.Contains("music-pre", _form.OutputTextBox.Text);
+            Assert.DoesNotContain("post-first", _form.OutputTextBox.Text);
+            Assert.Equal("Music", _form.NameComboBox.Text);
+        }
+
+        [Fact]
         public void TheVariablesShowTheFromPathQuoted()
         {
             Assert.Equal(" = \"" + _root + "/from\"", Ui.Get<Label>(_scriptsForm, "fromPathVariableLabel").Text);

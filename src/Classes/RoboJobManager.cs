@@ -104,7 +104,7 @@ namespace BrateTro.WinRoboCopy.Classes
             if (RoboJobDictionary.ContainsKey(roboJob.Name))
             {
                 RoboJobDictionary[roboJob.Name] = roboJob;
-                NameComboBox.Items[NameComboBox.SelectedIndex] = roboJob;
+                NameComboBox.Items[NameComboBox.FindStringExact(roboJob.Name)] = roboJob;
             }
             else
             {
