@@ -89,8 +89,10 @@ namespace BrateTro.WinRoboCopy
             LogFile.Write(string.Format("Message = {0}", message));
             LogFile.Write(string.Format("StackTrace = {0}", stackTrace));
 
-            var f = new ExceptionReportingForm(exception);
-            f.ShowDialog();
+            using (var f = new ExceptionReportingForm(exception))
+            {
+                f.ShowDialog();
+            }
         }
 
     }

@@ -147,6 +147,7 @@ namespace WinRoboCopy.Tests
             Ui.Get<CheckBox>(_form, "loggingCheckBox").Checked = false;
             Assert.Contains("Robust File Copy for Windows", File.ReadAllText(roboLog));
             Assert.Contains("a.txt", File.ReadAllText(roboLog));
+            Assert.StartsWith(@"\\server\share\robolog_", new LogFile(@"\\server\share\RoboLog").FileName);
         }
     }
 }

@@ -147,7 +147,15 @@ namespace BrateTro.WinRoboCopy.Classes
             }
 
             var serializer = new JavaScriptSerializer();
-            return serializer.Deserialize<CurrentVersionAjaxResult>(response);
+            try
+            {
+                return serializer.Deserialize<CurrentVersionAjaxResult>(response);
+            }
+            catch (Exception ex)
+            {
+                LogException("Using Feature Service.", ex);
+                return null;
+            }
         }
 
         #endregion Get product information

@@ -36,7 +36,7 @@ namespace BrateTro.WinRoboCopy.Classes
                 }
 
                 // Add the directory if we don't have it
-                if (filename.IndexOf(":\\") <= 0 && filename.IndexOf("\\\\") <= 0)
+                if (filename.IndexOf(":\\") <= 0 && filename.IndexOf("\\\\") < 0)
                 {
                     filename = @"c:\logfiles\" + filename;
                 }

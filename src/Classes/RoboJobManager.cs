@@ -292,6 +292,7 @@ namespace BrateTro.WinRoboCopy.Classes
                     }
 
                     _copyProcess.WaitForExit();
+                    _copyProcess.Close();
 
                     roboCopySucceeede = true;
                 }
@@ -407,6 +408,7 @@ namespace BrateTro.WinRoboCopy.Classes
                 }
 
                 _copyProcess.WaitForExit();
+                _copyProcess.Close();
 
                 // report if stderr has data
                 if (_standardErrorOutput.Length > 0)

@@ -36,16 +36,18 @@ namespace BrateTro.WinRoboCopy.Classes
         }
         public static string GetHelpText(string fullPath)
         {
-            var p = new Process
+            using (var p = new Process
          {
              StartInfo = {UseShellExecute = false, RedirectStandardOutput = true, FileName = fullPath, Arguments = "/???", CreateNoWindow = true}
-         };
-            p.Start();
+         })
+            {
+                p.Start();
 
-            var returnString = p.StandardOutput.ReadToEnd();
+                var returnString = p.StandardOutput.ReadToEnd();
 
-            p.WaitForExit();
-            return returnString;
+                p.WaitForExit();
+                return returnString;
+            }
         }
         public static Language RoboCopyLanguage(string fullPath)
         {

@@ -39,13 +39,13 @@ namespace BrateTro.WinRoboCopy.Classes
         public void AddText(string text, Color backColor, Color foreColor,
             bool bold, bool italic)
         {
-            if (!_dump.HasValue)
-            {
-                _dump = DateTime.Now.Add(_threshold);
-            }
-
             lock (_lockable)
             {
+                if (!_dump.HasValue)
+                {
+                    _dump = DateTime.Now.Add(_threshold);
+                }
+
                 _lineDetails.Add(
                     new LineDetail
                         {
@@ -60,19 +60,22 @@ namespace BrateTro.WinRoboCopy.Classes
 
         public void Final()
         {
-            _dump = DateTime.Now.AddSeconds(-1);
+            lock (_lockable)
+            {
+                _dump = DateTime.Now.AddSeconds(-1);
+            }
         }
 
         public LineDetail[] Output()
         {
             LineDetail[] lineDetails;
-            if (DateTime.Now < _dump)
-            {
-                return null;
-            }
-
             lock (_lockable)
             {
+                if (DateTime.Now < _dump)
+                {
+                    return null;
+                }
+
                 lineDetails = _lineDetails.ToArray();
                 _lineDetails = new List<LineDetail>();
                 _dump = null;

@@ -72,19 +72,19 @@ namespace BrateTro.WinRoboCopy.Classes
             {
                 webRequest.Timeout = timeoutMsec;
             }
-            WebResponse webResponse = webRequest.GetResponse();
-
-            Stream webStream = webResponse.GetResponseStream();
-            header = webResponse.Headers.ToString();
-            string response = string.Empty;
-            if (webStream != null)
+            using (WebResponse webResponse = webRequest.GetResponse())
             {
-                var responseReader = new StreamReader(webStream);
-                response = responseReader.ReadToEnd();
-                webStream.Close();
+                Stream webStream = webResponse.GetResponseStream();
+                header = webResponse.Headers.ToString();
+                string response = string.Empty;
+                if (webStream != null)
+                {
+                    var responseReader = new StreamReader(webStream);
+                    response = responseReader.ReadToEnd();
+                    webStream.Close();
+                }
+                return response;
             }
-            webResponse.Close();
-            return response;
         }
 
         public static string GetHtml(string url, string postData)
@@ -99,8 +99,10 @@ namespace BrateTro.WinRoboCopy.Classes
 
         public static string GetHtmlWithContentType(string url, string postData, string contentType, WebHeaderCollection webHeaderCollection)
         {
-            var client = new WebClient();
-            return GetHtml(url, postData, client, contentType, webHeaderCollection);
+            using (var client = new WebClient())
+            {
+                return GetHtml(url, postData, client, contentType, webHeaderCollection);
+            }
         }
 
         public static string GetHtml(string url, string postData, WebClient client, 
@@ -108,7 +110,7 @@ namespace BrateTro.WinRoboCopy.Classes
         {
             var bytes = GetWebBytes(url, postData, client, contentType, webHeaderCollection);
             
-            string response = bytes != null ? Encoding.ASCII.GetString(bytes) : "";
+            string response = bytes != null ? Encoding.UTF8.GetString(bytes) : "";
             
             return response;
         }
@@ -127,7 +129,7 @@ namespace BrateTro.WinRoboCopy.Classes
         public static byte[] GetWebBytes(string url, string postData, WebClient client, 
             string contentType, WebHeaderCollection webHeaderCollection)
         {
-            byte[] formData = postData != null ? Encoding.ASCII.GetBytes(postData) : new byte[] { };
+            byte[] formData = postData != null ? Encoding.UTF8.GetBytes(postData) : new byte[] { };
 
             client.Headers.Add("Content-Type", contentType);
             if (webHeaderCollection != null)
@@ -157,7 +159,7 @@ namespace BrateTro.WinRoboCopy.Classes
 
         public static string FileNameFromPath(string path, string sep)
         {
-            string name = null;
+            string name = path;
             int lastIndexOf = path.LastIndexOf(sep);
             if (lastIndexOf >= 0)
             {
@@ -528,6 +530,7 @@ namespace BrateTro.WinRoboCopy.Classes
             if (k != null)
             {
                 k.SetValue(name, value);        // set current user value
+                k.Close();
             }
         }
 
@@ -640,6 +643,10 @@ namespace BrateTro.WinRoboCopy.Classes
             catch (Exception)
             {
                 return defaultValue;
+            }
+            finally
+            {
+                k.Close();
             }
         }
 
