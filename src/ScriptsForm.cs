@@ -238,7 +238,7 @@ namespace BrateTro.WinRoboCopy {
 		/// </summary>
 		private void HelpLinkLabelClick(object sender, EventArgs e) {
 			System.Diagnostics.Process.Start("http://help.example/projects/winrobocopy/scripts");
-			FeatureService.FeatureUsed("aa12c722-b70a-4078-a730-488a65e14fa1");
+			FeatureService.FeatureUsed(FeatureService.FeatureScriptsHelpClick);
 		}
 
 		protected override void Dispose(bool disposing) {

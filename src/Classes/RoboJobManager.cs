@@ -163,7 +163,7 @@ namespace BrateTro.WinRoboCopy.Classes
                 MessageBoxEx.Show(_winRoboCopyForm, "No RoboJob is selected.", "Can't Delete");
                 return;
             }
-            FeatureService.FeatureUsed("2D0975F5-48CA-4483-8A68-0F432FB970FB");
+            FeatureService.FeatureUsed(FeatureService.FeatureDeleteJob);
             var deleteJobResult = MessageBoxEx.Show(_winRoboCopyForm, string.Format("Delete RoboJob '{0}'?", roboJobName), "Confirm Delete", MessageBoxButtons.YesNo);
             if (deleteJobResult == DialogResult.No)
                 return;
@@ -179,7 +179,7 @@ namespace BrateTro.WinRoboCopy.Classes
 
         public void RoboCopy()
         {
-            FeatureService.FeatureUsed("9CB8DB25-9F6C-4EF0-AF69-2DECE3030403");
+            FeatureService.FeatureUsed(FeatureService.FeatureRoboCopyStart);
 
             if (_winRoboCopyForm.UnsupportedOptionInUse() || !ValidateRoboJob())
                 return;
@@ -363,10 +363,10 @@ namespace BrateTro.WinRoboCopy.Classes
             switch (name)
             {
                 case PreRoboCopyScriptName:
-                    FeatureService.FeatureUsed("942f82c7-24e1-45a2-b59e-353331f332eb");
+                    FeatureService.FeatureUsed(FeatureService.FeaturePreCopyScriptUsed);
                     break;
                 case PostRoboCopyScriptName:
-                    FeatureService.FeatureUsed("69ca7e58-d19e-436f-b4b9-666db0b916c1");
+                    FeatureService.FeatureUsed(FeatureService.FeaturePostCopyScriptUsed);
                     break;
             }
 
