@@ -212,12 +212,12 @@ namespace BrateTro.WinRoboCopy.Classes
             var regex = new Regex(@"/MIR( |$)", RegexOptions.IgnoreCase);
             if (regex.IsMatch(command) && !RegistrySettings.MirWarningAccepted)
             {
-                var warningWithOption1 = new WarningWithOption("/MIR Warning",
+                var mirWarning = new WarningWithOption("/MIR Warning",
                                                                "You are using the /MIR robocopy option. This mirrors the 'from' directory tree to the 'to' directory tree.\r\n\r\n" +
                                                                "This will *delete* files in the 'to' directory tree if they do not exist in the 'from' directory tree.\r\n\r\n" +
                                                                "Click OK to proceed, or Cancel.",
                                                                "MirWarningAccepted");
-                var result = warningWithOption1.ShowDialog();
+                var result = mirWarning.ShowDialog();
                 if (result == DialogResult.Cancel)
                     return;
             }
@@ -225,12 +225,12 @@ namespace BrateTro.WinRoboCopy.Classes
             regex = new Regex(@"/PURGE( |$)", RegexOptions.IgnoreCase);
             if (regex.IsMatch(command) && !RegistrySettings.PurgeWarningAccepted)
             {
-                var warningWithOption2 = new WarningWithOption("/PURGE Warning",
+                var purgeWarning = new WarningWithOption("/PURGE Warning",
                                                                "You are using the /PURGE robocopy option. This mirrors the 'from' directory to the 'to' directory.\r\n\r\n" +
                                                                "This will *delete* files in the 'to' directory if they do not exist in the 'from' directory.\r\n\r\n" +
                                                                "Click OK to proceed, or Cancel.",
                                                                "PurgeWarningAccepted");
-                var result = warningWithOption2.ShowDialog();
+                var result = purgeWarning.ShowDialog();
                 if (result == DialogResult.Cancel)
                     return;
             }
@@ -269,22 +269,22 @@ namespace BrateTro.WinRoboCopy.Classes
 
             if (!error)
             {
-                var roboCopySucceeede = false;
+                var roboCopySucceeded = false;
                 try
                 {
                     _copyProcess = new Process();
                     _copyProcess.StartInfo.UseShellExecute = false;
                     _copyProcess.StartInfo.RedirectStandardOutput = true;
                     _copyProcess.StartInfo.FileName = WinRoboCopyForm.RoboCopyRunLocation;
-                    _copyProcess.StartInfo.Arguments = string.Format("{0}", command);
+                    _copyProcess.StartInfo.Arguments = command;
                     _copyProcess.StartInfo.CreateNoWindow = true;
 
-                    var t1 = new Thread(() => MonitorRoboCopyStream(_copyProcess.StandardOutput));
+                    var outputThread = new Thread(() => MonitorRoboCopyStream(_copyProcess.StandardOutput));
 
                     _copyProcess.Start();
-                    t1.Start();
+                    outputThread.Start();
 
-                    while (t1.IsAlive && !_winRoboCopyForm.FormIsClosing)
+                    while (outputThread.IsAlive && !_winRoboCopyForm.FormIsClosing)
                     {
                         Thread.Sleep(500); // allows CPU to process other things
                         _outputManager.SetWindowTitle(simpleTimer);
@@ -294,7 +294,7 @@ namespace BrateTro.WinRoboCopy.Classes
                     _copyProcess.WaitForExit();
                     _copyProcess.Close();
 
-                    roboCopySucceeede = true;
+                    roboCopySucceeded = true;
                 }
                 catch (InvalidOperationException)
                 {
@@ -316,7 +316,7 @@ namespace BrateTro.WinRoboCopy.Classes
                     ShowCopyError(string.Format("Unexpected {0}.\r\n\r\n{1}",
                                                 ex.GetBaseException().GetType(), ex.GetBaseException().Message));
                 }
-                if (roboCopySucceeede)
+                if (roboCopySucceeded)
                 {
                     RunScript(PostRoboCopyScriptName, postCopyScript, simpleTimer);
                 }
@@ -371,7 +371,7 @@ namespace BrateTro.WinRoboCopy.Classes
             }
 
             var scriptLines = Utility.SplitCrLf(script);
-            _outputManager.AppendOutputTextBoxHeader(string.Format("Executing {0} Script ({1} line{2})", name, scriptLines.Length.ToString(), scriptLines.Length > 1 ? "s" : ""));
+            _outputManager.AppendOutputTextBoxHeader(string.Format("Executing {0} Script ({1} line{2})", name, scriptLines.Length, scriptLines.Length > 1 ? "s" : ""));
 
             var tempDir = Path.GetTempPath();
             var fileName = Path.Combine(tempDir, string.Format("WinRoboCopy-{0}.cmd", Guid.NewGuid()));
@@ -391,16 +391,16 @@ namespace BrateTro.WinRoboCopy.Classes
                 _copyProcess.StartInfo.FileName = fileName;
                 _copyProcess.StartInfo.CreateNoWindow = true;
 
-                var t1 = new Thread(() => MonitorScriptStream(_copyProcess.StandardOutput));
-                var t2 = new Thread(() => MonitorScriptStream(_copyProcess.StandardError, true));
+                var outputThread = new Thread(() => MonitorScriptStream(_copyProcess.StandardOutput));
+                var errorThread = new Thread(() => MonitorScriptStream(_copyProcess.StandardError, true));
 
                 _copyProcess.Start();
 
-                t1.Start();
-                t2.Start();
+                outputThread.Start();
+                errorThread.Start();
 
 
-                while ((t1.IsAlive || t2.IsAlive) && !_winRoboCopyForm.FormIsClosing)
+                while ((outputThread.IsAlive || errorThread.IsAlive) && !_winRoboCopyForm.FormIsClosing)
                 {
                     Thread.Sleep(500);
                     _outputManager.SetWindowTitle(simpleTimer);
@@ -471,16 +471,16 @@ namespace BrateTro.WinRoboCopy.Classes
         {
             while (!Utility.SafeEndOfStream(streamReader) && !_winRoboCopyForm.FormIsClosing)
             {
-                var roboCopyMessage = Utility.SafeGetLine(streamReader);
-                if (!string.IsNullOrEmpty(roboCopyMessage))
+                var scriptLine = Utility.SafeGetLine(streamReader);
+                if (!string.IsNullOrEmpty(scriptLine))
                 {
                     if (isErrorStream)
                     {
-                        _standardErrorOutput.AppendLine(roboCopyMessage);
+                        _standardErrorOutput.AppendLine(scriptLine);
                     }
                     else
                     {
-                        _outputManager.AppendOutputTextBox(roboCopyMessage, false);
+                        _outputManager.AppendOutputTextBox(scriptLine, false);
                     }
                 }
             }
@@ -526,8 +526,8 @@ namespace BrateTro.WinRoboCopy.Classes
         {
             if (_winRoboCopyForm.InvokeRequired)
             {
-                Action<string> stopDel = ShowCopyError;
-                Invoker.SafeInvoke(_winRoboCopyForm, stopDel, message);
+                Action<string> action = ShowCopyError;
+                Invoker.SafeInvoke(_winRoboCopyForm, action, message);
                 return;
             }
             MessageBoxEx.Show(_winRoboCopyForm, message, "WinRoboCopy", MessageBoxButtons.OK, MessageBoxIcon.Error, MessageBoxDefaultButton.Button1);
