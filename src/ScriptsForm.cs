@@ -117,14 +117,14 @@ namespace BrateTro.WinRoboCopy {
 				if (roboJob == null) {
 					return true;
 				}
-				var preScriptSaved = PreRoboCopyScript ?? string.Empty;
-				var preScriptEdited = Utility.NormalizeCrLf(roboJob.PreRoboCopyScript) ?? string.Empty;
-				if (preScriptSaved != preScriptEdited) {
+				var preScriptEdited = PreRoboCopyScript ?? string.Empty;
+				var preScriptSaved = Utility.NormalizeCrLf(roboJob.PreRoboCopyScript) ?? string.Empty;
+				if (preScriptEdited != preScriptSaved) {
 					return false;
 				}
-				var postScriptSaved = PostRoboCopyScript ?? string.Empty;
-				var postScriptEdited = Utility.NormalizeCrLf(roboJob.PostRoboCopyScript) ?? string.Empty;
-				return postScriptSaved == postScriptEdited;
+				var postScriptEdited = PostRoboCopyScript ?? string.Empty;
+				var postScriptSaved = Utility.NormalizeCrLf(roboJob.PostRoboCopyScript) ?? string.Empty;
+				return postScriptEdited == postScriptSaved;
 			}
 		}
 
@@ -191,8 +191,8 @@ namespace BrateTro.WinRoboCopy {
 		/// a label at 166 that grows to 450 wide ends at 616. Passing null clears an earlier
 		/// tooltip once the text fits again.
 		/// </summary>
-		private void SetToolTip(Label l) {
-			_toolTip.SetToolTip(l, l.Left + l.Width > Width ? l.Text.TrimStart(' ', '=') : null);
+		private void SetToolTip(Label label) {
+			_toolTip.SetToolTip(label, label.Left + label.Width > Width ? label.Text.TrimStart(' ', '=') : null);
 		}
 
 		private void ScriptsFormLoad(object sender, EventArgs e) {
