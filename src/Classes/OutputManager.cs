@@ -315,7 +315,7 @@ namespace BrateTro.WinRoboCopy.Classes
 
                 DirectoryPercentTextBox.Text =
                     ((decimal) DirectoryProgressBar.Value/
-                        (decimal) DirectoryProgressBar.Maximum).ToString("p");
+                        DirectoryProgressBar.Maximum).ToString("p");
             }
             else
             {
@@ -360,10 +360,10 @@ namespace BrateTro.WinRoboCopy.Classes
                 markers,
                 text,
                 out marker);
-            var mismatch = (0 < text.ToLower().IndexOf(
+            var hasFromPath = (0 < text.ToLower().IndexOf(
                 FromTextBox.Text.Trim().ToLower()));
-            var number = Regex.IsMatch(text.Trim(), @"^[0123456789]");
-            if (hasMarker || (mismatch && number))
+            var startsWithNumber = Regex.IsMatch(text.Trim(), @"^[0123456789]");
+            if (hasMarker || (hasFromPath && startsWithNumber))
             {
                 var workingLine = text;
                 if (!string.IsNullOrEmpty(marker))
@@ -372,7 +372,7 @@ namespace BrateTro.WinRoboCopy.Classes
                 }
 
                 workingLine = workingLine.Trim().Replace("\t", " ");
-                var number2 = workingLine.Substring(
+                var countText = workingLine.Substring(
                     0, workingLine.IndexOf(' '));
                 var folder = workingLine.Substring(
                     workingLine.IndexOf(' ')).Trim();
@@ -384,7 +384,7 @@ namespace BrateTro.WinRoboCopy.Classes
                                                    : folder;
                 CurrentDirectoryTextBox.Refresh();
 
-                var count = Convert.ToInt32(number2);
+                var count = Convert.ToInt32(countText);
                 if (-1 == count)
                 {
                     if (Directory.Exists(folder))
@@ -410,9 +410,9 @@ namespace BrateTro.WinRoboCopy.Classes
                     }
                 }
 
-                number2 = count.ToString("N");
-                DirectoryFileCountTextBox.Text = number2.Substring(
-                    0, number2.Length - 3);
+                countText = count.ToString("N");
+                DirectoryFileCountTextBox.Text = countText.Substring(
+                    0, countText.Length - 3);
                 DirectoryFileCountTextBox.Refresh();
 
                 DirectoryProgressBar.Minimum = 0;
@@ -462,10 +462,10 @@ namespace BrateTro.WinRoboCopy.Classes
                 name = split[1].Trim();
 
                 // fix number as needed
-                long line;
-                if (long.TryParse(number, out line))
+                long bytes;
+                if (long.TryParse(number, out bytes))
                 {
-                    number = line.ToString("N");
+                    number = bytes.ToString("N");
                     FileSizeTextBox.Text = number.Substring(
                         0, number.Length - 3);
                 }
