@@ -8,11 +8,11 @@ namespace BrateTro.WinRoboCopy.Classes
 {
     public class OrigControlInfo
     {
-        public OrigControlInfo(Control contol)
+        public OrigControlInfo(Control control)
         {
-            Text = contol.Text;
-            Top = contol.Top;
-            Left = contol.Left;
+            Text = control.Text;
+            Top = control.Top;
+            Left = control.Left;
         }
 
         public string Text { get; set; }

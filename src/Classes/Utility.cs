@@ -16,14 +16,14 @@ namespace BrateTro.WinRoboCopy.Classes
 {
     internal static class Utility
     {
-        #region Priivate Fields
+        #region Private Fields
         
         private static readonly RegistryKey RegistryKeyCurrentUser = Microsoft.Win32.Registry.CurrentUser;
         private static readonly RegistryKey RegistryKeyLocalMachine = Microsoft.Win32.Registry.LocalMachine;
 
         private static LogFile _logFile = new LogFile(App.Files.ExceptionLog);
 
-        #endregion Priivate Fields
+        #endregion Private Fields
 
         #region Timespan
 
@@ -669,7 +669,7 @@ namespace BrateTro.WinRoboCopy.Classes
             control.Left = ((OrigControlInfo) control.Tag).Left;
         }
 
-        public static string LowerAndCapatalize(string s)
+        public static string LowerAndCapitalize(string s)
         {
             return string.IsNullOrEmpty(s) ? s : s.Substring(0, 1).ToUpper() + s.Substring(1).ToLower();
         }

@@ -15,7 +15,7 @@ namespace BrateTro.WinRoboCopy.Classes
 
         [DllImport("user32.dll", EntryPoint = "SetWindowPos")]
         public static extern IntPtr SetWindowPos(IntPtr hWnd,
-            int hWndInsertAfter, int x, int Y, int cx, int cy, int wFlags);
+            int hWndInsertAfter, int x, int y, int cx, int cy, int wFlags);
 
         public static void BringWindowToTop(Form form)
         {
