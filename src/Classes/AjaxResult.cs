@@ -6,7 +6,7 @@ namespace BrateTro.WinRoboCopy.Classes
         public string Message { get; set; }
     }
     /// <summary>
-    /// Semplice timer per misurare il tempo trascorso.
+    /// A simple timer that measures the time elapsed since it was created.
     /// </summary>
     public class SimpleTimer
     {
@@ -14,17 +14,14 @@ namespace BrateTro.WinRoboCopy.Classes
 
         public SimpleTimer()
         {
-            this._startedAt = System.DateTime.Now;
+            _startedAt = System.DateTime.Now;
         }
 
         public int GetMinutes
         {
             get
             {
-                System.TimeSpan tsp =
-                    System.DateTime.Now.Subtract(this._startedAt);
-
-                return (int)tsp.TotalMinutes;
+                return (int)Elapsed.TotalMinutes;
             }
         }
 
@@ -32,10 +29,7 @@ namespace BrateTro.WinRoboCopy.Classes
         {
             get
             {
-                System.TimeSpan tsp =
-                    System.DateTime.Now.Subtract(this._startedAt);
-
-                return (int)tsp.TotalSeconds;
+                return (int)Elapsed.TotalSeconds;
             }
         }
 
@@ -43,13 +37,10 @@ namespace BrateTro.WinRoboCopy.Classes
         {
             get
             {
-                System.TimeSpan tsp =
-                    System.DateTime.Now.Subtract(this._startedAt);
-
-                return (int)tsp.TotalMilliseconds;
+                return (int)Elapsed.TotalMilliseconds;
             }
         }
 
-        public System.TimeSpan Elapsed => System.DateTime.Now.Subtract(this._startedAt);
+        public System.TimeSpan Elapsed => System.DateTime.Now.Subtract(_startedAt);
     }
 }

@@ -235,7 +235,7 @@ namespace BrateTro.WinRoboCopy.Classes
 
             if (parentKey != null)
             {
-                parameters.AppendFormat("&p={0}", ((Guid) parentKey).ToString());
+                parameters.AppendFormat("&p={0}", parentKey.Value);
             }
             
             string url = string.Format("{0}Feature.aspx?m=exceptionReport", FeatureServicePath);

@@ -66,8 +66,7 @@ namespace BrateTro.WinRoboCopy.Classes
         
         public static string GetHtml(string url, out string header, int timeoutMsec)
         {
-            WebRequest webRequest;
-            webRequest = WebRequest.Create(url);
+            WebRequest webRequest = WebRequest.Create(url);
             if (timeoutMsec > 0)
             {
                 webRequest.Timeout = timeoutMsec;
@@ -110,9 +109,7 @@ namespace BrateTro.WinRoboCopy.Classes
         {
             var bytes = GetWebBytes(url, postData, client, contentType, webHeaderCollection);
             
-            string response = bytes != null ? Encoding.UTF8.GetString(bytes) : "";
-            
-            return response;
+            return bytes != null ? Encoding.UTF8.GetString(bytes) : "";
         }
 
         public static byte[] GetWebBytes(string url, string postData, WebClient client)
@@ -137,15 +134,12 @@ namespace BrateTro.WinRoboCopy.Classes
                 client.Headers.Add(webHeaderCollection);
             }
 
-            byte[] responseBytes = client.UploadData(url, "POST", formData);
-            return responseBytes;
+            return client.UploadData(url, "POST", formData);
         }
 
         public static byte[] StringToBytes(string response)
         {
-            Encoding encoding = Encoding.ASCII;
-            var bytes = encoding.GetBytes(response);
-            return bytes;
+            return Encoding.ASCII.GetBytes(response);
         }
         
         #endregion Strings
@@ -183,10 +177,7 @@ namespace BrateTro.WinRoboCopy.Classes
         {
             const int firstYear = 2012;
             
-            var now = DateTime.Now;
-            var thisYear = now.Year;
-
-            return Math.Max(firstYear, thisYear);
+            return Math.Max(firstYear, DateTime.Now.Year);
         }
 
         #endregion Paths
